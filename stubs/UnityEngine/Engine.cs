@@ -320,6 +320,12 @@ namespace UnityEngine
             Input.down.Add(key);
         }
 
+        // Finds an object by name, shown or not; a shown one first.
+        public static GameObject FindAny(string name)
+        {
+            return GameObject.Find(name) ?? GameObject.all.FirstOrDefault(g => g.name == name);
+        }
+
         internal static void Quit()
         {
             foreach (MonoBehaviour behaviour in behaviours.ToList())
