@@ -186,6 +186,7 @@ public class CarSelection : MonoBehaviour , IinAppPurchaseEvents {
 		}
 
 		PlayerPrefs.SetInt ("Coins", PlayerPrefs.GetInt ("Coins") - CarPrices [CurrentCarNo]);
+		CoinsText.GetComponent<Text> ().text = PlayerPrefs.GetInt ("Coins").ToString();
 
 		PlayerPrefs.SetInt ("Car"+(CurrentCarNo+1)+"Unlocked", 1);
 
