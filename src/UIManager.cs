@@ -28,7 +28,7 @@ public class UIManager : MonoBehaviour {
 		GoNextLevelSuccessBtn.GetComponent<Image>().CrossFadeAlpha(0,0.1f,true);
 		GoHomeFailBtn.GetComponent<Image>().CrossFadeAlpha(0,0.1f,true);
 		GoRetryFailBtn.GetComponent<Image>().CrossFadeAlpha(0,0.1f,true);
-        if (PlayerPrefs.GetInt("Sound") == 0)
+        if (PlayerPrefs.GetInt("Sound", 1) == 0)
         {
             Volrotatepanel.GetComponent<TweenRotation>().PlayForward();
         }
@@ -182,7 +182,7 @@ public class UIManager : MonoBehaviour {
 	{
 		gameplayUIPanel.SetActive(true);
 		PauseUIPanel.GetComponent<TweenScale>().PlayReverse();
-        if (PlayerPrefs.GetInt("Sound") == 1)
+        if (PlayerPrefs.GetInt("Sound", 1) == 1)
         {
             Car.GetComponent<AudioSource>().Play();
         }
