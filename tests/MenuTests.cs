@@ -40,7 +40,7 @@ public class MenuTests : Play {
         Assert.True(Chartboost.hasInterstitial(CBLocation.Default));
         Do("wait 0.4");
         Assert.False(Chartboost.hasInterstitial(CBLocation.Default));
-        Do("wait 1");
+        Do("wait 0.5");
         Assert.False(Chartboost.hasInterstitial(CBLocation.Default));
     }
 

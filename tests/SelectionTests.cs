@@ -30,6 +30,7 @@ public class SelectionTests : Play {
 
         Do("send LevelSelection BackToSceneSelect");
         Assert.False(Shown("GoNextScene"));
+        Assert.False(Shown("StuntLockImage"));
         Assert.Equal(6, Application.loadedLevel);
         Do("send LevelSelection BackToSceneSelect");
         Assert.Equal(0, Application.loadedLevel);
@@ -38,6 +39,7 @@ public class SelectionTests : Play {
     [Fact]
     public void ALockedLevelIsRefusedAndLevelOneOpensCarSelection()
     {
+        PlayerPrefs.SetInt("CurrentScene", 3);
         OpenTunnelStunt();
         Do("send LevelSelection StuntBtnRightPressed", "send LevelSelection GoNextScene");
         Assert.Equal(6, Application.loadedLevel);
@@ -60,7 +62,9 @@ public class SelectionTests : Play {
         Assert.False(Shown("StuntLockImage"));
         Do("send LevelSelection StuntBtnRightPressed");
         Assert.True(Shown("StuntLockImage"));
-        Do("send LevelSelection StuntBtnLeftPressed", "send LevelSelection GoNextScene");
+        Do("send LevelSelection StuntBtnLeftPressed");
+        Assert.False(Shown("StuntLockImage"));
+        Do("send LevelSelection GoNextScene");
         Assert.Equal(3, Pref("CurrentLevel"));
     }
 
@@ -70,14 +74,16 @@ public class SelectionTests : Play {
         PlayerPrefs.SetInt("Coins", 6000);
         PlayerPrefs.SetInt("CurrentScene", 2);
         Do("load 7", "send CarSelection RightButtonPressed");
-        Assert.Equal("Price 2", Get<RawImage>("PriceImage").texture.name);
         Assert.True(Shown("UnlockBtn"));
         Assert.False(Shown("GoBtn"));
 
         Do("send CarSelection RightButtonPressed", "send CarSelection UnlockBtnPressed");
+        Assert.Equal("Price 3", Get<RawImage>("PriceImage").texture.name);
         Assert.True(Get<TweenScale>("NoCoinsPopup").enabled);
 
-        Do("send CarSelection LeftButtonPressed", "send CarSelection UnlockBtnPressed", "send CarSelection UnlockYESPressed");
+        Do("send CarSelection LeftButtonPressed");
+        Assert.Equal("Price 2", Get<RawImage>("PriceImage").texture.name);
+        Do("send CarSelection UnlockBtnPressed", "send CarSelection UnlockYESPressed");
         Assert.Equal(1, Pref("Car2Unlocked"));
         Assert.Equal(1000, Pref("Coins"));
         Assert.Equal("1000", Get<Text>("CoinsText").text);

@@ -60,7 +60,7 @@ public class StuntTests : Play {
     [InlineData(2, "hit fall Car1", false)]
     [InlineData(2, "hit ending Car1", true)]
     [InlineData(3, "send UIManager Idle|wait 2|hit jumpend Car1|hit ending Car1", false)]
-    [InlineData(3, "send UIManager Accelerate|wait 2|hit jumpend Car1|hit ending Car1", true)]
+    [InlineData(3, "send UIManager Accelerate|wait 2|hit jumpend Car1|send UIManager Brake|wait 6|hit ending Car1", true)]
     [InlineData(4, "hit ringend Car1|hit ringtop Car1|hit ending Car1", false)]
     [InlineData(4, "hit ringtop Car1|hit ringend Car1|hit ending Car1", true)]
     [InlineData(5, "wait 36|hit ending Car1", false)]
@@ -71,6 +71,17 @@ public class StuntTests : Play {
         Do(commands.Split('|'));
         Assert.Equal(passed, Passed());
         Assert.Equal(!passed, Failed());
+    }
+
+    [Fact]
+    public void TheAverageSpeedIsTakenFromTheStartToTheJumpEnd()
+    {
+        Stunt(3, 1);
+        GameManager manager = Get<GameManager>("GameManager");
+        Do("hit jumpend Car1");
+        Assert.False(manager.TimerStart);
+        Do("hit aistart Car1");
+        Assert.True(manager.TimerStart);
     }
 
     [Fact]
@@ -129,7 +140,7 @@ public class StuntTests : Play {
         Assert.Equal(0, Get<TweenRotation>("Volrotatepanel").position);
 
         Do("send UIManager UpButtonPressed volume");
-        Assert.Equal(0, Pref("Sound"));
+        Assert.Equal(0, PlayerPrefs.GetInt("Sound", 1));
         Assert.False(Get<AudioSource>("Car1").isPlaying);
         Do("send UIManager DownButtonPressed volume");
         Assert.Equal(1, Pref("Sound"));
@@ -140,11 +151,13 @@ public class StuntTests : Play {
     {
         Stunt(1, 1);
         GameObject manager = GameObject.Find("GameManager");
-        Do("send UIManager RestartButtonPressed");
+        Do("send UIManager UpButtonPressed volume", "send UIManager PauseButtonPressed", "send UIManager RestartButtonPressed");
         Assert.Equal(1, Application.loadedLevel);
         Assert.NotSame(manager, GameObject.Find("GameManager"));
+        Assert.Equal(1, Time.timeScale);
+        Assert.True(Get<TweenRotation>("Volrotatepanel").enabled);
 
-        Do("send UIManager NextLevel");
+        Do("wait 3", "hit tunnel Car1", "hit ending Car1", "wait 2", "send UIManager NextLevel");
         Assert.Equal(2, Pref("CurrentLevel"));
         Assert.True(Shown("LoadingImg"));
         Do("wait 3");
