@@ -7,7 +7,7 @@ using UnityEngine;
 
 public class VehicleControl : MonoBehaviour {
     public float speed;
-    public float topSpeed = 120, nosTopSpeed = 180;
+    const float topSpeed = 120, nosTopSpeed = 180;
     bool nos;
     float drag;
 

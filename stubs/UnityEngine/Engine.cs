@@ -191,7 +191,7 @@ namespace UnityEngine
         internal class Routine { public MonoBehaviour owner; public IEnumerator body; public double due; public bool isNew; }
         internal class Timer { public MonoBehaviour owner; public string method; public double due; public float repeat; }
 
-        public const float frame = 0.02f;
+        internal const float frame = 0.02f;
         public static Action<int> buildScene;
         internal static double now;
         internal static readonly List<Routine> routines = new List<Routine>();
@@ -252,7 +252,7 @@ namespace UnityEngine
                     Call(behaviour, message, null);
         }
 
-        public static void LoadLevel(int index)
+        internal static void LoadLevel(int index)
         {
             if (inFrame)
             {
