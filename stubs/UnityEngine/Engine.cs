@@ -167,7 +167,9 @@ namespace UnityEngine
 
         public void StartCoroutine(IEnumerator routine)
         {
-            PlayerLoop.Step(new PlayerLoop.Routine { owner = this, body = routine, isNew = true });
+            PlayerLoop.Routine started = new PlayerLoop.Routine { owner = this, body = routine };
+            PlayerLoop.routines.Add(started);
+            PlayerLoop.Step(started);
         }
 
         public void Invoke(string methodName, float time)
@@ -188,7 +190,7 @@ namespace UnityEngine
 
     // The engine's side of the loop; the host hands in its scene builder and runs frames through it.
     public static class PlayerLoop {
-        internal class Routine { public MonoBehaviour owner; public IEnumerator body; public double due; public bool isNew; }
+        internal class Routine { public MonoBehaviour owner; public IEnumerator body; public double due; }
         internal class Timer { public MonoBehaviour owner; public string method; public double due; public float repeat; }
 
         internal const float frame = 0.02f;
@@ -229,11 +231,6 @@ namespace UnityEngine
 
         internal static void Step(Routine routine)
         {
-            if (routine.isNew)
-            {
-                routine.isNew = false;
-                routines.Add(routine);
-            }
             if (!routine.body.MoveNext())
                 routines.Remove(routine);
             else
