@@ -25,8 +25,9 @@ public static class Host {
         string[] words = line.Split('#')[0].Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0)
             return;
-        GameObject target = words.Length > 1 ? GameObject.Find(words[1]) : null;
-        if (target == null && (words[0] == "send" || words[0] == "hit"))
+        bool aimed = words[0] == "send" || words[0] == "hit";
+        GameObject target = aimed ? GameObject.Find(words[1]) : null;
+        if (aimed && target == null)
         {
             Console.WriteLine("no " + words[1] + " is shown");
             return;

@@ -34,12 +34,12 @@ public abstract class Play {
         return PlayerPrefs.GetInt(key);
     }
 
-    // A stunt scene as car selection opens it, after its 3-2-1.
-    protected static void Stunt(int scene, int level, int car = 1)
+    // A stunt scene as car selection opens it, run for the seconds of its 3-2-1.
+    protected static void Stunt(int scene, int level, int car = 1, string seconds = "3")
     {
         PlayerPrefs.SetInt("CurrentScene", scene - 1);
         PlayerPrefs.SetInt("CurrentLevel", level);
         PlayerPrefs.SetInt("CurrentCar", car);
-        Do("load " + scene, "wait 3");
+        Do("load " + scene, "wait " + seconds);
     }
 }

@@ -16,10 +16,7 @@ public class StuntTests : Play {
     [Fact]
     public void OnlyTheChosenLevelAndCarStandAndTheCountdownEndsInPlay()
     {
-        PlayerPrefs.SetInt("CurrentScene", 2);
-        PlayerPrefs.SetInt("CurrentLevel", 2);
-        PlayerPrefs.SetInt("CurrentCar", 2);
-        Do("load 3", "wait 2.5");
+        Stunt(3, 2, 2, "2.5");
         Assert.True(Shown("level 2"));
         Assert.False(Shown("level 1"));
         Assert.True(Shown("Car2"));
