@@ -242,7 +242,8 @@ public class CarSelection : MonoBehaviour , IinAppPurchaseEvents {
 		LoadingBG.SetActive (true);
 		PlayerPrefs.SetInt ("CurrentCar", CurrentCarNo + 1);
 
-		GameObject.Find ("BGsound").GetComponent<AudioSource> ().enabled = false;
+		if(GameObject.Find("BGsound") != null)
+			GameObject.Find ("BGsound").GetComponent<AudioSource> ().enabled = false;
 		Application.LoadLevel (PlayerPrefs.GetInt ("CurrentScene", 0) + 1);
 
 	}

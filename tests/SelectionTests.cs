@@ -98,5 +98,9 @@ public class SelectionTests : Play {
         Do("send CarSelection GoBtnPressed");
         Assert.Equal(3, Pref("CurrentCar"));
         Assert.Equal(3, Application.loadedLevel);
+
+        GameObject.Destroy(GameObject.Find("BGsound"));
+        Do("load 7", "send CarSelection GoBtnPressed");
+        Assert.Equal(3, Application.loadedLevel);
     }
 }
