@@ -214,7 +214,7 @@ public class GameManager : MonoBehaviour {
         {
             levelTime += Time.deltaTime;
 
-            float minutes = Mathf.Floor(levelTime / 60);
+            float minutes = Mathf.Floor(Mathf.RoundToInt(levelTime) / 60);
             float seconds = Mathf.RoundToInt(levelTime % 60);
             float milliseconds = (levelTime * 10);
             milliseconds %= 10;
