@@ -418,7 +418,7 @@ public class LevelSelection : MonoBehaviour {
             BG2.GetComponent<RawImage>().texture = BGS[CurrentBG + 1];
             BG2.GetComponent<RawImage>().CrossFadeAlpha(1f, 0.1f, true);
             BG1.GetComponent<RawImage>().CrossFadeAlpha(0, 10, true);
-            if (CurrentBG < 2)
+            if (CurrentBG < 3)
             {
                 CurrentBG += 1;
             }
