@@ -46,7 +46,7 @@ public class GameManager : MonoBehaviour {
     public GameObject averageSpeed;
     float timeInHours;
     float totalDistance = 0;
-    float leveltime = 0;
+    float levelTimeInHours = 0;
 
     public float AverageSpeed = 1;
     int currentNumberForAVGspeed = 1;
@@ -252,9 +252,9 @@ public class GameManager : MonoBehaviour {
         {
             timeInHours = Time.smoothDeltaTime / 60 / 60;
             totalDistance += Car.GetComponent<VehicleControl>().speed * timeInHours;
-            leveltime += timeInHours;
+            levelTimeInHours += timeInHours;
 
-            averageSpeed.GetComponent<Text>().text = Mathf.Round(totalDistance / leveltime).ToString();
+            averageSpeed.GetComponent<Text>().text = Mathf.Round(totalDistance / levelTimeInHours).ToString();
 
         }
 
@@ -267,7 +267,7 @@ public class GameManager : MonoBehaviour {
     public void CheckAVGSpeed() {
         TimerStart = false;
 
-        AverageSpeed = (totalDistance / leveltime);
+        AverageSpeed = (totalDistance / levelTimeInHours);
         print(reqspeed+" :::::: "+AverageSpeed);
         if (AverageSpeed >= reqspeed)
         {
