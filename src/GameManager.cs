@@ -216,8 +216,6 @@ public class GameManager : MonoBehaviour {
 
             float minutes = Mathf.Floor(Mathf.RoundToInt(levelTime) / 60);
             float seconds = Mathf.RoundToInt(levelTime % 60);
-            float milliseconds = (levelTime * 10);
-            milliseconds %= 10;
 
             if (minutes < 10)
             {
@@ -230,7 +228,7 @@ public class GameManager : MonoBehaviour {
 
             if (seconds < 10)
             {
-                sec = "0" + Mathf.RoundToInt(seconds).ToString();
+                sec = "0" + seconds.ToString();
             }
             else
             {
