@@ -6,12 +6,12 @@ using GssAdSdk;
 
 public class GameManager : MonoBehaviour {
 
-    //Number of distinct levels in a game
+    //The five levels of this stunt scene
     GameObject[] Levels;
 
     public int current_Level;//starting level of the game
 
-    //Number of distinct cars in a game
+    //The car chosen in car selection
     public int CarNumber;
     [HideInInspector]
     public GameObject[] Cars;
